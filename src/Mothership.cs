@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// Marks a mothership, for regions that react to it.
+public class Mothership : MonoBehaviour {
+}
