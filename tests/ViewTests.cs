@@ -27,16 +27,17 @@ public class ViewTests {
 
 	[Fact]
 	public void BackgroundScrollsItsTextureAndFollowsTheMainCamera() {
-		Scene.Clear();
-		Level.Place("Camera", 2, 4, "MainCamera").AddComponent<Camera>();
+		Level.New();
+		Level.Ship(0, 4, 2);
 		GameObject background = Level.Place("Background", 0, 0);
 		background.transform.position = new Vector3(0, 0, 5);
 		Renderer renderer = background.AddComponent<Renderer>();
 		background.AddComponent<Background>().speed = 0.5f;
 		Level.Step();
-		Assert.Equal(new Vector3(2, 4, 5), background.transform.position);
+		// The camera centres on the ship and the mothership, at (2, 1).
+		Assert.Equal(new Vector3(2, 1, 5), background.transform.position);
 		Assert.Equal(1, renderer.material.mainTextureOffset.x);
-		Assert.Equal(2, renderer.material.mainTextureOffset.y);
+		Assert.Equal(0.5f, renderer.material.mainTextureOffset.y);
 	}
 
 	[Fact]
@@ -172,11 +173,11 @@ public class ViewTests {
 
 	[Fact]
 	public void ExplosionGrowsWithAgeAndGoesAfterTwoSeconds() {
-		Scene.Clear();
-		GameObject blast = Level.Place("Explosion", 0, 0);
-		Explosion explosion = blast.AddComponent<Explosion>();
+		Level.New();
+		Explosion explosion = Level.Prefab("Prefabs/Generated/Explosion").AddComponent<Explosion>();
 		explosion.scale = 1;
 		explosion.scale_speed = 1;
+		GameObject blast = (GameObject)Object.Instantiate(TheGame.GrabPrefab("Explosion"));
 		Level.Step(10);
 		Assert.Equal(2, blast.transform.localScale.x, 3);
 		Level.Step(11);
@@ -185,7 +186,7 @@ public class ViewTests {
 
 	[Fact]
 	public void BeamDrawsALineBetweenDistinctEndsWhileActive() {
-		Scene.Clear();
+		Level.New();
 		GameObject obj = Level.Place("Beam", 0, 0);
 		LineRenderer line = obj.AddComponent<LineRenderer>();
 		Beam beam = obj.AddComponent<Beam>();
@@ -201,7 +202,7 @@ public class ViewTests {
 
 	[Fact]
 	public void DialogueShowsEachLineInTurnAndSlidesThePanel() {
-		Scene.Clear();
+		Level.New();
 		GameObject panel = Level.Place("Panel", 0, 0);
 		CatCommaderUI ui = panel.AddComponent<CatCommaderUI>();
 		ui.MoveSpeed = 100;

@@ -37,12 +37,10 @@ namespace UnityEngine {
 	}
 
 	public class LineRenderer : Renderer {
-		public float startWidth, endWidth;
 		Vector3[] positions = new Vector3[2];
 
+		// Nothing is drawn, so the width is not kept.
 		public void SetWidth(float start, float end) {
-			startWidth = start;
-			endWidth = end;
 		}
 
 		public void SetPosition(int index, Vector3 position) {
@@ -63,7 +61,7 @@ namespace UnityEngine {
 
 	public enum KeyCode {
 		None, Space, Escape, UpArrow, DownArrow, LeftArrow, RightArrow,
-		W, A, S, D, E, Q, F, Z, X, C, V, Alpha1, Alpha2, Alpha3, Alpha4, Return
+		W, A, S, D, E, F, Z, X, C, V, Alpha1, Alpha2, Alpha3, Alpha4, Return
 	}
 }
 

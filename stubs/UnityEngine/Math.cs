@@ -46,7 +46,7 @@ namespace UnityEngine {
 	}
 
 	public struct Quaternion {
-		public float x, y, z, w;
+		internal float x, y, z, w;
 
 		public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
 
