@@ -36,6 +36,7 @@ public class DogScout : MonoBehaviour {
 
 		if (object_id >= 0) {
 			ObjectState state = TheGame.game_state.objects[object_id];
+			transform.localScale = state.scale;
 
 			if (state.detect_range < 30) {
 				range_vision = Instantiate (TheGame.GrabPrefab ("DogRange")) as GameObject;
@@ -43,7 +44,6 @@ public class DogScout : MonoBehaviour {
 				// The marker is scaled 0.4 per unit of range, so a detect_range of 10 gives a
 				// scale of 4.
 				range_vision.transform.localScale = state.detect_range * 0.4f * (new Vector3 (1, 1, 1));
-				transform.localScale = state.scale;
 			}
 
 			if (state.custom_value_1 == "shield") {

@@ -56,8 +56,10 @@ public class GameTests {
 		Assert.Null(region.GetComponent<SpriteRenderer>().sprite);
 		Assert.Equal(20, TheGame.game_state.nb_objects);
 		Assert.All(TheGame.game_state.objects[..20], state => Assert.Equal(99, state.detect_range));
+		TheGame.game_state.objects[0].scale = new Vector3(2, 2, 2);
 		ship.transform.position = new Vector3(9, 9, 0);
 		Level.Step();
+		Assert.Equal(new Vector3(2, 2, 2), GameObject.Find("Prefabs/DogScout(Clone)").transform.localScale);
 		ship.transform.position = Vector3.zero;
 		Level.Step();
 		Assert.Equal(20, TheGame.game_state.nb_objects);
