@@ -60,7 +60,7 @@ public class TheCamera : MonoBehaviour {
 			player_count++;
 		}
 		// Center the camera on all the objects
-		Vector3 target_pos = center / (float)player_count;
+		Vector3 target_pos = center / player_count;
 		// Check if it extends outside the bounds
 		Camera camera = gameObject.GetComponent<Camera>();
 		// Calculate camera bounds
