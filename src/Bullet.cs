@@ -14,9 +14,8 @@ public class Bullet : MonoBehaviour {
 	{
 		ObjectState state = TheGame.game_state.objects[object_id];
 		if (state.active) {
-			float orientation = state.orientation;
 			transform.position = state.position;
-			transform.eulerAngles = new Vector3(0, 0, orientation);
+			transform.eulerAngles = new Vector3(0, 0, state.orientation);
 		} else {
 
 			// Destroy takes effect at frame end, so the bullet is also moved far off-screen for

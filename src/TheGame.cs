@@ -61,9 +61,8 @@ public class TheGame : MonoBehaviour {
 				GameObject smallship = smallships[state.player_id];
 				if (smallship && !smallship.activeSelf && state.alive) {
 					smallship.SetActive(true);
-					float orientation = state.orientation;
 					smallship.transform.position = state.position;
-					smallship.transform.eulerAngles = new Vector3(0, 0, orientation);
+					smallship.transform.eulerAngles = new Vector3(0, 0, state.orientation);
 				}
 			}
 		}
