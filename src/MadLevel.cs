@@ -23,7 +23,7 @@ public class MadLevel : MonoBehaviour {
 		dogscout.GetComponent<DogScout>().detect_range = 99.0f;
 		for (int i=0; i < 6; ++i) {
 			float x_pos = spawn_range_pos.x-8.0f;
-			// (i-6)/4.0f is integer division, so i=0..5 gives offsets -1,-1,-1,-1,0,0.
+			// (i-6)/4.0f is float division, so i=0..5 gives offsets -1.5 up to -0.25.
 			float y_pos = spawn_range_pos.y + (i-6) / 4.0f;
 			Vector3 scout_pos = new Vector3(x_pos,y_pos,0.0f);
 			MadNetwork.Instanciate(dogscout,scout_pos,Quaternion.AngleAxis(0.0f,Vector3.zero));
@@ -35,7 +35,7 @@ public class MadLevel : MonoBehaviour {
 			MadNetwork.Instanciate(dogscout,scout_pos,Quaternion.AngleAxis(0.0f,Vector3.zero));
 		}
 		for (int i=0; i < 4; ++i) {
-			// With i=0..3 the offsets are -1,-1,-1,-1, so these four share one spot.
+			// With i=0..3 the offsets are -1.5 up to -0.75, so these four sit left of centre.
 			float x_pos = spawn_range_pos.x + (i-6) / 4.0f;
 			float y_pos = spawn_range_pos.y-5.0f;
 			Vector3 scout_pos = new Vector3(x_pos,y_pos,0.0f);
